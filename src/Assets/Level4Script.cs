@@ -1,0 +1,96 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class Level4Script : MonoBehaviour
+{
+
+    public Text Objective1;
+    public Text Objective2;
+    public Text Objective3;
+    public Canvas YouWin;
+    int am;
+    int bo;
+    int lok;
+    private fire FR;
+    private movment mov;
+    GameObject ship;
+    GameObject bombcheck;
+    GameObject CannonCheck;
+    GameObject meteorcheck;
+
+    private float startTime;
+
+    public Text timer;
+    public Text LvlC;
+
+    public float guiTime;
+
+    // Use this for initialization
+    void Start()
+    {
+        startTime = Time.time;
+        Objective1.text = "Destroy All Meteors";
+        Objective2.text = "Destroy All Cannons";
+        Objective3.text = string.Empty;
+
+        ship = GameObject.FindGameObjectWithTag("ship");
+        FR = ship.GetComponent<fire>();
+        mov = ship.GetComponent<movment>();
+
+        lok = 0;
+
+
+    }
+
+    void Update()
+    {
+        if (lok == 0)
+        {
+            guiTime = Time.time - startTime;
+
+            float minutes = Mathf.Floor(guiTime / 60); //Divide the guiTime by sixty to get a minutes.
+            float seconds = Mathf.Floor(guiTime % 60);//Use the euclidean division for the seconds.
+            float fraction = Mathf.Floor((guiTime * 100) % 100);
+
+            //update the label value
+            timer.text = string.Format("{0:00}:{1:00}:{2:000}", minutes, seconds, fraction);
+
+            am = FR.Ammo;
+            bo = FR.NumBombs;
+            bombcheck = GameObject.FindGameObjectWithTag("BOMB");
+            meteorcheck = GameObject.FindGameObjectWithTag("Meteor");
+            CannonCheck = GameObject.FindGameObjectWithTag("Barrel");
+        }
+
+        if (meteorcheck == null && lok == 0 && CannonCheck == null)
+        {
+            Cursor.lockState = CursorLockMode.None;
+            Cursor.visible = true;
+            YouWin.gameObject.SetActive(true);
+            lok = 1;
+
+
+            float minutes = Mathf.Floor(guiTime / 60); //Divide the guiTime by sixty to get a minutes.
+            float seconds = Mathf.Floor(guiTime % 60);//Use the euclidean division for the seconds.
+            float fraction = Mathf.Floor((guiTime * 100) % 100);
+
+            if (PlayerPrefs.GetFloat("Level4Time") == 0)
+            {
+                PlayerPrefs.SetFloat("Level4Time", guiTime);
+            }
+            else if (PlayerPrefs.GetFloat("Level4Time") > guiTime)
+            {
+                PlayerPrefs.SetFloat("Level4Time", guiTime);
+            }
+
+            LvlC.text = string.Format("{0:00}:{1:00}:{2:000}", minutes, seconds, fraction);
+        }
+
+        if (am == 0 && bo == 0 && bombcheck == null && lok == 0)
+        {
+            mov.lives = 0;
+            lok = 1;
+        }
+
+    }
+}
