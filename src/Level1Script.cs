@@ -34,9 +34,9 @@ public class Level1Script : MonoBehaviour {
 		if(lok == 0){
 			guiTime = Time.time - startTime;
 			
-			float minutes = guiTime / 60; //Divide the guiTime by sixty to get the minutes.
-			float seconds = guiTime % 60;//Use the euclidean division for the seconds.
-			float fraction = (guiTime * 100) % 100;
+			float minutes = Mathf.Floor(guiTime / 60); //Divide the guiTime by sixty to get the minutes.
+			float seconds = Mathf.Floor(guiTime % 60);//Use the euclidean division for the seconds.
+			float fraction = Mathf.Floor((guiTime * 100) % 100);
 			//update the label value
 			timer.text = string.Format("{0:00}:{1:00}:{2:000}", minutes, seconds, fraction);
 			am = FR.Ammo;
@@ -51,9 +51,9 @@ public class Level1Script : MonoBehaviour {
 			YouWin.gameObject.SetActive(true);
 			lok = 1;
 			
-			float minutes = guiTime / 60; //Divide the guiTime by sixty to get the minutes.
-			float seconds = guiTime % 60;//Use the euclidean division for the seconds.
-			float fraction = (guiTime * 100) % 100;
+			float minutes = Mathf.Floor(guiTime / 60); //Divide the guiTime by sixty to get the minutes.
+			float seconds = Mathf.Floor(guiTime % 60);//Use the euclidean division for the seconds.
+			float fraction = Mathf.Floor((guiTime * 100) % 100);
 			
 			if(PlayerPrefs.GetFloat("Level1Time") == 0)
 			{

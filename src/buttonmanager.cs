@@ -126,30 +126,30 @@ public class buttonmanager : MonoBehaviour {
 		float TL3 = PlayerPrefs.GetFloat("Level3Time");
 		float TL4 = PlayerPrefs.GetFloat("Level4Time");
 		
-		float minutes1 = TL1 / 60; //Divide the guiTime by sixty to get the minutes.
-		float seconds1 = TL1 % 60;//Use the euclidean division for the seconds.
-		float fraction1 = (TL1 * 100) % 100;
+		float minutes1 = Mathf.Floor(TL1 / 60); //Divide the guiTime by sixty to get the minutes.
+		float seconds1 = Mathf.Floor(TL1 % 60);//Use the euclidean division for the seconds.
+		float fraction1 = Mathf.Floor((TL1 * 100) % 100);
 		
 		//update the label value
 		Lvl1.text = string.Format("{0:00}:{1:00}:{2:000}", minutes1, seconds1, fraction1);
 		
-		float minutes2 = TL2 / 60; //Divide the guiTime by sixty to get the minutes.
-		float seconds2 = TL2 % 60;//Use the euclidean division for the seconds.
-		float fraction2 = (TL2 * 100) % 100;
+		float minutes2 = Mathf.Floor(TL2 / 60); //Divide the guiTime by sixty to get the minutes.
+		float seconds2 = Mathf.Floor(TL2 % 60);//Use the euclidean division for the seconds.
+		float fraction2 = Mathf.Floor((TL2 * 100) % 100);
 		
 		//update the label value
 		Lvl2.text = string.Format("{0:00}:{1:00}:{2:000}", minutes2, seconds2, fraction2);
 		
-		float minutes3 = TL3 / 60; //Divide the guiTime by sixty to get the minutes.
-		float seconds3 = TL3 % 60;//Use the euclidean division for the seconds.
-		float fraction3 = (TL3 * 100) % 100;
+		float minutes3 = Mathf.Floor(TL3 / 60); //Divide the guiTime by sixty to get the minutes.
+		float seconds3 = Mathf.Floor(TL3 % 60);//Use the euclidean division for the seconds.
+		float fraction3 = Mathf.Floor((TL3 * 100) % 100);
 		
 		//update the label value
 		Lvl3.text = string.Format("{0:00}:{1:00}:{2:000}", minutes3, seconds3, fraction3);
 		
-		float minutes4 = TL4 / 60; //Divide the guiTime by sixty to get the minutes.
-		float seconds4 = TL4 % 60;//Use the euclidean division for the seconds.
-		float fraction4 = (TL4 * 100) % 100;
+		float minutes4 = Mathf.Floor(TL4 / 60); //Divide the guiTime by sixty to get the minutes.
+		float seconds4 = Mathf.Floor(TL4 % 60);//Use the euclidean division for the seconds.
+		float fraction4 = Mathf.Floor((TL4 * 100) % 100);
 		
 		//update the label value
 		Lvl4.text = string.Format("{0:00}:{1:00}:{2:000}", minutes4, seconds4, fraction4);
