@@ -259,9 +259,12 @@ public class EnemyTests : Play
 			Assert.All(new[] { scale.x, scale.y, scale.z }, s => Assert.InRange(s, 3, 14));
 		}
 		Press("Fire1");
-		Frames(30);
-		Assert.Equal(1, Count("Meteor"));
+		FramesUntil(() => Count("Meteor") == 1);
 		Assert.True(Pieces() >= 42);
+		Frames(419);
+		Assert.True(Pieces() >= 42);
+		Frames(1);
+		Assert.Equal(0, Pieces());
 
 		Engine.held.Add("LeftShift");
 		FramesUntil(() => Ship.position.z < -35);
@@ -270,9 +273,10 @@ public class EnemyTests : Play
 		Press("Mouse1");
 		Axis("Bomb", -1, 1);
 		Assert.Equal(0, Count("Meteor"));
-		Frames(415);
 		Assert.Equal(42, Pieces());
-		Frames(10);
+		Frames(419);
+		Assert.Equal(42, Pieces());
+		Frames(1);
 		Assert.Equal(0, Pieces());
 	}
 
@@ -357,7 +361,9 @@ public class LevelTests : Play
 		Frames(30);
 		Engine.held.Remove("LeftShift");
 		Frames(30);
+		Transform bullet = GameObject.FindGameObjectWithTag("tracking").transform;
 		Assert.True(Ship.position.x < -3);
+		Assert.True(Vector3.Dot(bullet.forward, (Ship.position - bullet.position).normalized) > 0.999f);
 		FramesUntil(() => mov.lives < 3);
 		Assert.Equal(2, mov.lives);
 		Assert.Equal(3, mov.health);
