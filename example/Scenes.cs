@@ -8,6 +8,7 @@ public static class Scenes
 	static Text[] objectives;
 	static Text timer, lvlC;
 	static Canvas youWin;
+	static readonly AudioClip blank = new AudioClip();
 
 	public static void Register()
 	{
@@ -33,7 +34,7 @@ public static class Scenes
 		menu.Lvl3 = Label("Lvl3", menu.TopScores.transform);
 		menu.Lvl4 = Label("Lvl4", menu.TopScores.transform);
 		menu.ExplosionNoiseObj = Noise();
-		menu.Boop = new AudioClip();
+		menu.Boop = blank;
 	}
 
 	// The ship at the origin flies along its local -z, so meteors and cannons stand ahead of it at -z.
@@ -42,6 +43,7 @@ public static class Scenes
 		GameObject noise = Noise(), partSystem = Prefab(Make("Part_System"));
 		partSystem.AddComponent<ParticleSystem>();
 
+		// The HUD comes first, so that ScreenOverlay counts the bombs on the field before fire drops one.
 		var hud = Make("HUD");
 		var ship = Make("Ship", null, 0, 0, 0, "ship");
 		var mov = ship.AddComponent<movment>();
@@ -59,6 +61,7 @@ public static class Scenes
 		mov.fship = Prefab(Make("fship"));
 		mov.Part_System = partSystem;
 		mov.ExplosionObj = noise;
+		mov.ShipExploding = shoot.Shoot = shoot.PlantBomb = blank;
 		flames.ship = ship;
 		flames.flame1 = Make("Flame", ship.transform, 0, 0, 2).AddComponent<ParticleSystem>().transform;
 		flames.lamp1 = Make("Lamp", ship.transform, 0, 0, 2).AddComponent<Light>().transform;
@@ -82,6 +85,7 @@ public static class Scenes
 		bomb.Fbomb = Prefab(Make("Fbomb", null, 0, 0, 0, "BOMB"));
 		bomb.Fbomb.AddComponent<SphereCollider>().radius = 15;
 		bomb.ExplosionNoiseObj = noise;
+		bomb.ExplosionS = blank;
 		shoot.Bomb = Prefab(bomb.gameObject);
 
 		var cam = Make("Camera", null, 0, 5, 20).AddComponent<camove>();
@@ -109,6 +113,7 @@ public static class Scenes
 		pause.pm = Panel("pm", "Paused", false, pause.transform).transform;
 		pause.Controls = Panel("Controls", "Controls", false, pause.transform);
 		pause.ExplosionNoiseObj = noise;
+		pause.Boop1 = blank;
 
 		if (meteors) Meteors(noise);
 		if (bullets != null) Cannon(bullets, noise, partSystem);
@@ -131,6 +136,7 @@ public static class Scenes
 		var meteor = Make("Meteor", null, 0, 0, 0, "Meteor").AddComponent<Meteor>();
 		meteor.gameObject.AddComponent<SphereCollider>();
 		meteor.BreakingNoiseObject = noise;
+		meteor.Breaking = blank;
 		meteor.fracturedm = Make("FracturedMeteor");
 		for (int i = 0; i < 42; i++)
 			Make("Piece", meteor.fracturedm.transform, (i % 6 - 2.5f) / 10, (i / 6 - 3) / 10f, 0).AddComponent<Rigidbody>();
@@ -164,6 +170,7 @@ public static class Scenes
 		range.BulletEmmiter = Make("BulletEmmiter", barrel.transform, 0, 0, 3).transform;
 		range.CannonRotation = barrel.gameObject;
 		range.ExplosionNoiseObj = noise;
+		range.CannonFire = blank;
 		range.WaitTime = 120;
 		range.bullet = Projectile("CannonBullet", bullets, noise, partSystem);
 		Prefab(range.bullet).AddComponent<bulletscript>();
@@ -175,6 +182,7 @@ public static class Scenes
 		shell.gameObject.AddComponent<SphereCollider>();
 		shell.Part_System = partSystem;
 		shell.ExplosionNoiseObj = noise;
+		shell.ExplosionN = blank;
 		return shell.gameObject;
 	}
 
