@@ -49,7 +49,6 @@ namespace UnityEngine
 		{
 			Time.deltaTime = Time.timeScale / 60f;
 			clock += Time.deltaTime;
-			Time.time = (float)clock;
 			down = pressed;
 			pressed = new HashSet<string>();
 			MonoBehaviour[] behaviours = Object.FindObjectsOfType<MonoBehaviour>();
@@ -132,7 +131,7 @@ namespace UnityEngine
 	public static class Time
 	{
 		// A frame is a fixed 1/60 s of game time, scaled.
-		public static float time { get; internal set; }
+		public static float time { get { return (float)Engine.clock; } }
 		public static float deltaTime { get; internal set; }
 		public static float timeScale { get; set; } = 1f;
 	}
