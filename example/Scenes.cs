@@ -1,5 +1,5 @@
 // The scenes of the game, built in code as the Unity editor holds them, with the scripts' fields set as in the Inspector.
-// Art and sound are missing: clips, particles, lights and fragments are plain objects.
+// Art and sound are missing: every clip is a second of silence, and particles, lights and fragments are plain objects.
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -8,7 +8,7 @@ public static class Scenes
 	static Text[] objectives;
 	static Text timer, lvlC;
 	static Canvas youWin;
-	static readonly AudioClip blank = new AudioClip();
+	static readonly AudioClip blank = AudioClip.Create("blank", 44100, 1, 44100, false);
 
 	public static void Register()
 	{
@@ -50,7 +50,7 @@ public static class Scenes
 		var shoot = ship.AddComponent<fire>();
 		var shield = ship.AddComponent<ShieldScript>();
 		var flames = ship.AddComponent<jetflames>();
-		ship.AddComponent<AudioSource>();
+		ship.AddComponent<AudioSource>().clip = blank;
 		mov.ship = ship.AddComponent<Rigidbody>();
 		ship.AddComponent<SphereCollider>().radius = 1;
 		mov.smoothing = 60;
@@ -65,6 +65,7 @@ public static class Scenes
 		flames.ship = ship;
 		flames.flame1 = Make("Flame", ship.transform, 0, 0, 2).AddComponent<ParticleSystem>().transform;
 		flames.lamp1 = Make("Lamp", ship.transform, 0, 0, 2).AddComponent<Light>().transform;
+		// A shell flies along its emitter's -z (expl), so the crosshair that the emitters face stands behind the ship.
 		var crosshair = Make("Crosshair", ship.transform, 0, 0, 1000).transform;
 		shoot.Bullet_Emitter = Make("Bullet_Emitter", ship.transform, -1, 0, -2);
 		shoot.Bullet_Emitter2 = Make("Bullet_Emitter2", ship.transform, 1, 0, -2);

@@ -70,6 +70,7 @@ public class ShipTests : Play
 	{
 		Load("Level1");
 		Axis("Horizontal", 1, 30);
+		Assert.Equal(31 / 60f, Ship.GetComponent<AudioSource>().time, 3);
 		Axis("Vertical", 1, 30);
 		Axis("rotate", 1, 30);
 		Vector3 angles = Ship.rotation.eulerAngles;

@@ -107,7 +107,7 @@ public AudioClip ShipExploding;
 			}
 		}
 		else {
-			sources.Play();
+			if(!sources.isPlaying) sources.Play();
 			if(Tper >0)
 			{
 			Tper = Tper - Tinc;

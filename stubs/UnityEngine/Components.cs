@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine, which can't be had here: physics, sound, effects and UI components under Unity's names.
-// There is no sound device and no renderer here: an AudioSource plays nothing, and particles, lights and canvases only hold their values.
+// There is no sound device and no renderer here: an AudioSource plays silence, and particles, lights and canvases only hold their values.
 using System;
 
 namespace UnityEngine
@@ -49,18 +49,34 @@ namespace UnityEngine
 		public Transform transform { get; }
 	}
 
+	// A clip of silence, as AudioClip.Create makes one before samples are set.
 	public class AudioClip : Object
 	{
+		public float length { get; private set; }
+
+		public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
+		{
+			return new AudioClip { name = name, length = (float)lengthSamples / frequency };
+		}
 	}
 
+	// Play starts the clip from its beginning; each frame moves its time on by 1/60 s, whatever the time scale, until the clip is through.
 	public class AudioSource : Behaviour
 	{
+		public AudioClip clip;
+		public float time;
+		bool playing;
+
+		public bool isPlaying { get { return playing && clip != null && time < clip.length; } }
+
 		public void PlayOneShot(AudioClip clip)
 		{
 		}
 
 		public void Play()
 		{
+			playing = true;
+			time = 0f;
 		}
 	}
 

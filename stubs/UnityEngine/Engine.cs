@@ -60,6 +60,7 @@ namespace UnityEngine
 				}
 			foreach (MonoBehaviour behaviour in behaviours.Where(b => b.started)) Call(behaviour, "Update");
 			foreach (Rigidbody body in Object.FindObjectsOfType<Rigidbody>()) body.transform.position += body.velocity * Time.deltaTime;
+			foreach (AudioSource source in Object.FindObjectsOfType<AudioSource>()) if (source.isPlaying) source.time += 1f / 60f;
 			Contacts();
 			foreach (MonoBehaviour behaviour in behaviours.Where(b => b.started)) Call(behaviour, "LateUpdate");
 			foreach (var d in doomed.Where(d => d.time <= clock + 1e-6).ToArray())
