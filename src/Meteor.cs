@@ -15,9 +15,9 @@ public class Meteor : MonoBehaviour {
 		{
 			mL = transform.position;
 			mR = transform.rotation;	
-			GameObject mfb = Instantiate(fracturedm,mL,mR)as GameObject;
+			GameObject mfb = Instantiate(fracturedm,mL,mR);
 			mfb.transform.localScale = gameObject.transform.localScale;
-			GameObject BNO1 = Instantiate(BreakingNoiseObject, transform.position, transform.rotation) as GameObject;
+			GameObject BNO1 = Instantiate(BreakingNoiseObject, transform.position, transform.rotation);
 			BNO1.GetComponent<AudioSource>().PlayOneShot(Breaking);
 			Destroy(BNO1, 2);
 			Destroy(gameObject);
@@ -34,9 +34,9 @@ public class Meteor : MonoBehaviour {
 		{
 			mL = transform.position;
 			mR = transform.rotation;	
-			GameObject mfb = Instantiate(fracturedm,mL,mR)as GameObject;
+			GameObject mfb = Instantiate(fracturedm,mL,mR);
 			mfb.transform.localScale = gameObject.transform.localScale;
-			GameObject BNO = Instantiate(BreakingNoiseObject, transform.position, transform.rotation) as GameObject;
+			GameObject BNO = Instantiate(BreakingNoiseObject, transform.position, transform.rotation);
 			BNO.GetComponent<AudioSource>().PlayOneShot(Breaking);
 			Destroy(BNO, 2);
 			Rigidbody[] pieces = mfb.GetComponentsInChildren<Rigidbody>();

@@ -9,7 +9,7 @@ public class MeteorSpawner : MonoBehaviour {
 		MSpawners = GameObject.FindGameObjectsWithTag("MeteorSpawner");
 		foreach(GameObject spawn in MSpawners)
 		{
-			GameObject meteor = Instantiate(Meteor, spawn.transform.position, spawn.transform.rotation) as GameObject;
+			GameObject meteor = Instantiate(Meteor, spawn.transform.position, spawn.transform.rotation);
 			meteor.transform.localScale = new Vector3(Random.Range(3, 15), Random.Range(3, 15), Random.Range(3, 15));
 		}
 	}

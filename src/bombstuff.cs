@@ -29,11 +29,11 @@ public class bombstuff : MonoBehaviour {
 			counter = 0;
 		}
 		if(Input.GetAxis("Bomb") < 0f){
-			GameObject ENO = Instantiate(ExplosionNoiseObj, transform.position, transform.rotation) as GameObject;
+			GameObject ENO = Instantiate(ExplosionNoiseObj, transform.position, transform.rotation);
 			ENO.GetComponent<AudioSource>().PlayOneShot(ExplosionS);
 			Destroy(ENO,2);
-			GameObject bmb = ((ParticleSystem)Instantiate(explosion, transform.position, transform.rotation)).gameObject;
-			GameObject FB = Instantiate(Fbomb, transform.position, transform.rotation)as GameObject;
+			GameObject bmb = Instantiate(explosion, transform.position, transform.rotation).gameObject;
+			GameObject FB = Instantiate(Fbomb, transform.position, transform.rotation);
 			Destroy(gameObject);
 			Destroy(bmb,2);
 			Destroy(FB,4);

@@ -35,7 +35,7 @@ public class buttonmanager : MonoBehaviour {
 	
 	public void StartGameBtn()
 	{
-		GameObject ENO = Instantiate(ExplosionNoiseObj, transform.position, transform.rotation) as GameObject;
+		GameObject ENO = Instantiate(ExplosionNoiseObj, transform.position, transform.rotation);
 		ENO.GetComponent<AudioSource>().PlayOneShot(Boop);
 		Destroy(ENO,2);
 		MainMenu.SetActive (false);
@@ -49,7 +49,7 @@ public class buttonmanager : MonoBehaviour {
 	
 	public void GoBackBtn1()
 	{
-		GameObject ENO = Instantiate(ExplosionNoiseObj, transform.position, transform.rotation) as GameObject;
+		GameObject ENO = Instantiate(ExplosionNoiseObj, transform.position, transform.rotation);
 		ENO.GetComponent<AudioSource>().PlayOneShot(Boop);
 		Destroy(ENO,2);
 		if (Options.activeInHierarchy)
@@ -77,7 +77,7 @@ public class buttonmanager : MonoBehaviour {
 	
 	public void GoBackBtn2(string StartGame)
 	{
-		GameObject ENO = Instantiate(ExplosionNoiseObj, transform.position, transform.rotation) as GameObject;
+		GameObject ENO = Instantiate(ExplosionNoiseObj, transform.position, transform.rotation);
 		ENO.GetComponent<AudioSource>().PlayOneShot(Boop);
 		Destroy(ENO,2);
 		if (LevelSelect.activeInHierarchy)
@@ -89,7 +89,7 @@ public class buttonmanager : MonoBehaviour {
 	
 	public void OptionsBtn()
 	{
-		GameObject ENO = Instantiate(ExplosionNoiseObj, transform.position, transform.rotation) as GameObject;
+		GameObject ENO = Instantiate(ExplosionNoiseObj, transform.position, transform.rotation);
 		ENO.GetComponent<AudioSource>().PlayOneShot(Boop);
 		Destroy(ENO,2);
 		MainMenu.SetActive (false);
@@ -98,7 +98,7 @@ public class buttonmanager : MonoBehaviour {
 	
 	public void CreditsBtn()
 	{
-		GameObject ENO = Instantiate(ExplosionNoiseObj, transform.position, transform.rotation) as GameObject;
+		GameObject ENO = Instantiate(ExplosionNoiseObj, transform.position, transform.rotation);
 		ENO.GetComponent<AudioSource>().PlayOneShot(Boop);
 		Destroy(ENO,2);
 		MainMenu.SetActive (false);
@@ -107,7 +107,7 @@ public class buttonmanager : MonoBehaviour {
 	
 	public void LevelSelectBtn()
 	{
-		GameObject ENO = Instantiate(ExplosionNoiseObj, transform.position, transform.rotation) as GameObject;
+		GameObject ENO = Instantiate(ExplosionNoiseObj, transform.position, transform.rotation);
 		ENO.GetComponent<AudioSource>().PlayOneShot(Boop);
 		Destroy(ENO,2);
 		StartGame1.SetActive (false);
@@ -116,7 +116,7 @@ public class buttonmanager : MonoBehaviour {
 	
 	public void Top_ScoresBtn()
 	{
-		GameObject ENO = Instantiate(ExplosionNoiseObj, transform.position, transform.rotation) as GameObject;
+		GameObject ENO = Instantiate(ExplosionNoiseObj, transform.position, transform.rotation);
 		ENO.GetComponent<AudioSource>().PlayOneShot(Boop);
 		Destroy(ENO,2);
 		MainMenu.SetActive (false);

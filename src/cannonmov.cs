@@ -39,9 +39,9 @@ public class cannonmov : MonoBehaviour {
 		}
 		if(cannonlok == 1)
 		{
-			GameObject cannonbomb = Instantiate(cannonbitF, transform.position, transform.rotation) as GameObject;
-			GameObject basebomb = Instantiate(BasebitF, BasebitL.transform.position, BasebitL.transform.rotation) as GameObject;
-			GameObject torusbomb = Instantiate(TorusF, TorusL.transform.position, TorusL.transform.rotation) as GameObject;
+			GameObject cannonbomb = Instantiate(cannonbitF, transform.position, transform.rotation);
+			GameObject basebomb = Instantiate(BasebitF, BasebitL.transform.position, BasebitL.transform.rotation);
+			GameObject torusbomb = Instantiate(TorusF, TorusL.transform.position, TorusL.transform.rotation);
 			Destroy(range_detector);
 			Destroy(cannonbomb, 4);
 			Destroy(basebomb, 4);

@@ -16,14 +16,14 @@ public class expl : MonoBehaviour {
 		{
 			pos = transform.position;
 			rot = transform.rotation; 
-			GameObject explosionSound_GO = (GameObject)Instantiate(ExplosionNoiseObj, transform.position, transform.rotation) as GameObject;
+			GameObject explosionSound_GO = Instantiate(ExplosionNoiseObj, transform.position, transform.rotation);
 			// Play the explosion clip once through the sound GameObject
 			explosionSound_GO.GetComponent<AudioSource>().PlayOneShot(ExplosionN);
 			// Destroy the sound GameObject after 2 seconds
 			Destroy (explosionSound_GO, 2.0F);
 			Destroy(gameObject);
 			GameObject spawn;
-			spawn = (GameObject)Instantiate (Part_System, pos, rot);
+			spawn = Instantiate (Part_System, pos, rot);
 
 			Destroy (spawn, 1f);
 						
@@ -36,7 +36,7 @@ public class expl : MonoBehaviour {
 		if(col.transform.tag == "ship" & gameObject.transform.tag == "bullet"){
 		}
 		else{
-			GameObject explosionSound_GO = (GameObject)Instantiate(ExplosionNoiseObj, transform.position, transform.rotation) as GameObject;
+			GameObject explosionSound_GO = Instantiate(ExplosionNoiseObj, transform.position, transform.rotation);
 			// Play the explosion clip once through the sound GameObject
 			explosionSound_GO.GetComponent<AudioSource>().PlayOneShot(ExplosionN);
 			// Destroy the sound GameObject after 2 seconds
@@ -47,7 +47,7 @@ public class expl : MonoBehaviour {
 		rot = transform.rotation; 
 		Destroy (gameObject,0f);
 		GameObject spawn;
-		spawn = (GameObject)Instantiate (Part_System, pos, rot);
+		spawn = Instantiate (Part_System, pos, rot);
 		Destroy (spawn, 1f);
 			
 		}

@@ -23,8 +23,8 @@ public class fire : MonoBehaviour {
 			sources.PlayOneShot(Shoot);
 			GameObject Tempobject;
 			GameObject Tempobject2;
-			Tempobject = (GameObject)Instantiate (Bullet,Bullet_Emitter.transform.position, Bullet_Emitter.transform.rotation);
-			Tempobject2 = (GameObject)Instantiate (Bullet, Bullet_Emitter2.transform.position, Bullet_Emitter2.transform.rotation);
+			Tempobject = Instantiate (Bullet,Bullet_Emitter.transform.position, Bullet_Emitter.transform.rotation);
+			Tempobject2 = Instantiate (Bullet, Bullet_Emitter2.transform.position, Bullet_Emitter2.transform.rotation);
 			Destroy (Tempobject, 4);
 			Destroy (Tempobject2, 4);
 			Ammo --;
@@ -40,7 +40,7 @@ public class fire : MonoBehaviour {
 				}//counting bombs
 
 				if(NumBombs > 0 & Time.timeScale == 1f & numberS < 5){
-					GameObject explosionSound_GO = (GameObject)Instantiate(ExplosionNoiseObj, transform.position, transform.rotation) as GameObject;
+					GameObject explosionSound_GO = Instantiate(ExplosionNoiseObj, transform.position, transform.rotation);
 					// Play the bomb clip once through the sound GameObject
 					explosionSound_GO.GetComponent<AudioSource>().PlayOneShot(PlantBomb);
 					// Destroy the sound GameObject after 2 seconds
@@ -50,7 +50,7 @@ public class fire : MonoBehaviour {
 					Quaternion rot = GameObject.FindGameObjectWithTag("ship").transform.rotation; 
 					pos.z -= 2f;
 					pos.y -= 2f;
-					spawn = (GameObject)Instantiate (Bomb, pos, rot);
+					spawn = Instantiate (Bomb, pos, rot);
 					NumBombs --;
 				}
 			

@@ -121,7 +121,7 @@ public AudioClip ShipExploding;
 
 			ShipL = transform.position;
 			ShipR = transform.rotation;
-			GameObject explosionSound_GO = (GameObject)Instantiate(ExplosionObj, transform.position, transform.rotation) as GameObject;
+			GameObject explosionSound_GO = Instantiate(ExplosionObj, transform.position, transform.rotation);
 			// Play the explosion clip once through the sound GameObject
 			explosionSound_GO.GetComponent<AudioSource>().PlayOneShot(ShipExploding);
 			// Destroy the sound GameObject after 2 seconds
@@ -129,13 +129,13 @@ public AudioClip ShipExploding;
 			GameObject spawn;
 			Vector3 pos = transform.position;
 			Quaternion rot = transform.rotation; 
-			spawn = (GameObject)Instantiate (Part_System, pos, rot);
+			spawn = Instantiate (Part_System, pos, rot);
 			spawn.transform.localScale.Equals(ship);
 			Destroy (spawn, 1f);
 			transform.position = SpawnL;
 			transform.rotation = SpawnR;
 			GameObject shipexplosion;
-			shipexplosion = (GameObject)Instantiate (fship, ShipL, ShipR);
+			shipexplosion = Instantiate (fship, ShipL, ShipR);
 			Destroy (shipexplosion, 2f);
 
 			Tper = 0f;

@@ -11,7 +11,7 @@ public class pausemenu : MonoBehaviour {
 	void Update () {
 		if(Input.GetKeyDown(KeyCode.Escape) & !Controls.activeInHierarchy)
 		{
-						GameObject explosionSound_GO = (GameObject)Instantiate(ExplosionNoiseObj, transform.position, transform.rotation) as GameObject;
+						GameObject explosionSound_GO = Instantiate(ExplosionNoiseObj, transform.position, transform.rotation);
 			// Play the click clip once through the sound GameObject
 			explosionSound_GO.GetComponent<AudioSource>().PlayOneShot(Boop1);
 			// Destroy the sound GameObject after 2 seconds
@@ -36,7 +36,7 @@ public class pausemenu : MonoBehaviour {
 		SceneManager.LoadScene ("MainMenue");
 	}
 		public void ResumeBtn(){
-		GameObject explosionSound_GO = (GameObject)Instantiate(ExplosionNoiseObj, transform.position, transform.rotation) as GameObject;
+		GameObject explosionSound_GO = Instantiate(ExplosionNoiseObj, transform.position, transform.rotation);
 		// Play the click clip once through the sound GameObject
 		explosionSound_GO.GetComponent<AudioSource>().PlayOneShot(Boop1);
 		// Destroy the sound GameObject after 2 seconds
@@ -46,7 +46,7 @@ public class pausemenu : MonoBehaviour {
 		Time.timeScale = 1f;
 	}
 	public void ControlsBTN(){
-		GameObject explosionSound_GO = (GameObject)Instantiate(ExplosionNoiseObj, transform.position, transform.rotation) as GameObject;
+		GameObject explosionSound_GO = Instantiate(ExplosionNoiseObj, transform.position, transform.rotation);
 		// Play the click clip once through the sound GameObject
 		explosionSound_GO.GetComponent<AudioSource>().PlayOneShot(Boop1);
 		// Destroy the sound GameObject after 2 seconds
@@ -57,7 +57,7 @@ public class pausemenu : MonoBehaviour {
 		
 	}
 	public void GoBackBtnC(){
-		GameObject explosionSound_GO = (GameObject)Instantiate(ExplosionNoiseObj, transform.position, transform.rotation) as GameObject;
+		GameObject explosionSound_GO = Instantiate(ExplosionNoiseObj, transform.position, transform.rotation);
 		// Play the click clip once through the sound GameObject
 		explosionSound_GO.GetComponent<AudioSource>().PlayOneShot(Boop1);
 		// Destroy the sound GameObject after 2 seconds

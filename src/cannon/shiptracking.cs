@@ -14,14 +14,14 @@ public class shiptracking : MonoBehaviour {
 		if(start_tracking == true){
 			if (lok == WaitTime & Time.timeScale == 1f)
 				{
-				GameObject explosionSound_GO = (GameObject)Instantiate(ExplosionNoiseObj, transform.position, transform.rotation) as GameObject;
+				GameObject explosionSound_GO = Instantiate(ExplosionNoiseObj, transform.position, transform.rotation);
 				// Play the cannon clip once through the sound GameObject
 				explosionSound_GO.GetComponent<AudioSource>().PlayOneShot(CannonFire);
 				// Destroy the sound GameObject after 2 seconds
 				Destroy (explosionSound_GO, 2.0F);
 								GameObject tempbullet;
 
-					tempbullet = (GameObject)Instantiate (bullet, BulletEmmiter.transform.position,CannonRotation.transform.rotation);
+					tempbullet = Instantiate (bullet, BulletEmmiter.transform.position,CannonRotation.transform.rotation);
 
 
 							lok = 0;
