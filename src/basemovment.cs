@@ -22,10 +22,9 @@ public class basemovment : MonoBehaviour {
 	// Update is called once per frame
 	void Update ()
 	{
-		bool trig = true;
 		start_tracking = shtr.start_tracking;
 		cannonlok = CM.cannonlok;
-		if(start_tracking == trig && cannonlok == 0)
+		if(start_tracking && cannonlok == 0)
 		{
 			Vector3 screenPos = ship.transform.position - transform.position;
             

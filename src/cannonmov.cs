@@ -26,10 +26,9 @@ public class cannonmov : MonoBehaviour {
 	// Update is called once per frame
 	void Update ()
 	{
-		bool trig = true;
 		start_tracking = st.start_tracking;
 		
-		if(start_tracking == trig && cannonlok == 0)
+		if(start_tracking && cannonlok == 0)
 		{
 			Vector3 screenPos = ship.transform.position - transform.position;
             

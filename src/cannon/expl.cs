@@ -22,8 +22,7 @@ public class expl : MonoBehaviour {
 			// Destroy the sound GameObject after 2 seconds
 			Destroy (explosionSound_GO, 2.0F);
 			Destroy(gameObject);
-			GameObject spawn;
-			spawn = Instantiate (Part_System, pos, rot);
+			GameObject spawn = Instantiate (Part_System, pos, rot);
 
 			Destroy (spawn, 1f);
 						
@@ -46,8 +45,7 @@ public class expl : MonoBehaviour {
 		pos = transform.position;
 		rot = transform.rotation; 
 		Destroy (gameObject,0f);
-		GameObject spawn;
-		spawn = Instantiate (Part_System, pos, rot);
+		GameObject spawn = Instantiate (Part_System, pos, rot);
 		Destroy (spawn, 1f);
 			
 		}

@@ -21,10 +21,8 @@ public class fire : MonoBehaviour {
 	void Update () {
 		if (Input.GetButtonDown("Fire1") && Ammo > 0 & Time.timeScale == 1f) {
 			sources.PlayOneShot(Shoot);
-			GameObject Tempobject;
-			GameObject Tempobject2;
-			Tempobject = Instantiate (Bullet,Bullet_Emitter.transform.position, Bullet_Emitter.transform.rotation);
-			Tempobject2 = Instantiate (Bullet, Bullet_Emitter2.transform.position, Bullet_Emitter2.transform.rotation);
+			GameObject Tempobject = Instantiate (Bullet,Bullet_Emitter.transform.position, Bullet_Emitter.transform.rotation);
+			GameObject Tempobject2 = Instantiate (Bullet, Bullet_Emitter2.transform.position, Bullet_Emitter2.transform.rotation);
 			Destroy (Tempobject, 4);
 			Destroy (Tempobject2, 4);
 			Ammo --;
@@ -45,12 +43,11 @@ public class fire : MonoBehaviour {
 					explosionSound_GO.GetComponent<AudioSource>().PlayOneShot(PlantBomb);
 					// Destroy the sound GameObject after 2 seconds
 					Destroy (explosionSound_GO, 2.0F);
-					GameObject spawn;
 					Vector3 pos = GameObject.FindGameObjectWithTag("ship").transform.position;
 					Quaternion rot = GameObject.FindGameObjectWithTag("ship").transform.rotation; 
 					pos.z -= 2f;
 					pos.y -= 2f;
-					spawn = Instantiate (Bomb, pos, rot);
+					Instantiate (Bomb, pos, rot);
 					NumBombs --;
 				}
 			

@@ -126,16 +126,12 @@ public AudioClip ShipExploding;
 			explosionSound_GO.GetComponent<AudioSource>().PlayOneShot(ShipExploding);
 			// Destroy the sound GameObject after 2 seconds
 			Destroy (explosionSound_GO, 2.0F);
-			GameObject spawn;
-			Vector3 pos = transform.position;
-			Quaternion rot = transform.rotation; 
-			spawn = Instantiate (Part_System, pos, rot);
+			GameObject spawn = Instantiate (Part_System, transform.position, transform.rotation);
 			spawn.transform.localScale.Equals(ship);
 			Destroy (spawn, 1f);
 			transform.position = SpawnL;
 			transform.rotation = SpawnR;
-			GameObject shipexplosion;
-			shipexplosion = Instantiate (fship, ShipL, ShipR);
+			GameObject shipexplosion = Instantiate (fship, ShipL, ShipR);
 			Destroy (shipexplosion, 2f);
 
 			Tper = 0f;

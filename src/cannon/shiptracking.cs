@@ -19,9 +19,7 @@ public class shiptracking : MonoBehaviour {
 				explosionSound_GO.GetComponent<AudioSource>().PlayOneShot(CannonFire);
 				// Destroy the sound GameObject after 2 seconds
 				Destroy (explosionSound_GO, 2.0F);
-								GameObject tempbullet;
-
-					tempbullet = Instantiate (bullet, BulletEmmiter.transform.position,CannonRotation.transform.rotation);
+					Instantiate (bullet, BulletEmmiter.transform.position,CannonRotation.transform.rotation);
 
 
 							lok = 0;
