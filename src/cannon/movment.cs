@@ -64,8 +64,8 @@ public AudioClip ShipExploding;
 	public void Update () {
 		lok3M = Imrunningoutofnames.lokC;
 		Rigidbody r = gameObject.GetComponent<Rigidbody> ();
-		r.velocity = new Vector3 (0, 0, 0);
-		r.angularVelocity = new Vector3 (0, 0, 0);
+		r.velocity = Vector3.zero;
+		r.angularVelocity = Vector3.zero;
 				if(!GO & lok3M == 0 )
 		{	cameralock = 0;
 		ymov = Input.GetAxis("Vertical");
