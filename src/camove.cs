@@ -9,7 +9,7 @@ public class camove : MonoBehaviour {
 	private Vector3 targetposition;
 	public GameObject ship;
 	public movment mov;
-	private int cl;
+	private int cameralock;
 	public int waittime;
 	public int currenttime;
 	public int lokC;
@@ -28,14 +28,14 @@ public class camove : MonoBehaviour {
 	
 	// Update is called once per frame
 	public void Update () {
-		cl = mov.cameralock;
+		cameralock = mov.cameralock;
 		GmOv = mov.GO;
 	}
 	
 	public void LateUpdate () {
-		cl = mov.cameralock;
+		cameralock = mov.cameralock;
 		GmOv = mov.GO;
-		if (cl == 0 && lokC == 0 && GmOv == false){
+		if (cameralock == 0 && lokC == 0 && GmOv == false){
 			//setting the camera line of sight
 			targetposition = follower.transform.position + (follower.up * distanceup) - (follower.forward * distanceback);
 			//moving the camera with the player

@@ -36,8 +36,8 @@ public class movment : MonoBehaviour {
 
 	public int cameralock; // to know if the camera should work or not
 
-	public camove Imrunningoutofnames;
-	private int lok3M;
+	public camove camMove;
+	private int lokC;
 	public float currentspeed;
 
 		private AudioSource sources;
@@ -53,8 +53,8 @@ public AudioClip ShipExploding;
 		fullhealth = 150f;
 		health = maxhealth;
 		cameralock = 0;
-		Imrunningoutofnames = cam.GetComponent<camove> ();
-		lok3M = Imrunningoutofnames.lokC;
+		camMove = cam.GetComponent<camove> ();
+		lokC = camMove.lokC;
 		currentspeed = 25;
 		Time.timeScale = 1;
 		sources = GetComponent<AudioSource>();
@@ -62,11 +62,11 @@ public AudioClip ShipExploding;
 	
 	// Update is called once per frame
 	public void Update () {
-		lok3M = Imrunningoutofnames.lokC;
+		lokC = camMove.lokC;
 		Rigidbody r = gameObject.GetComponent<Rigidbody> ();
 		r.velocity = Vector3.zero;
 		r.angularVelocity = Vector3.zero;
-				if(!GO & lok3M == 0 )
+				if(!GO & lokC == 0 )
 		{	cameralock = 0;
 		ymov = Input.GetAxis("Vertical");
 		xmov = Input.GetAxis("Horizontal");
