@@ -26,9 +26,9 @@ public class basemovment : MonoBehaviour {
 		cannonlok = CM.cannonlok;
 		if(start_tracking && cannonlok == 0)
 		{
-			Vector3 screenPos = ship.transform.position - transform.position;
+			Vector3 shipDirection = ship.transform.position - transform.position;
             
-			Quaternion TargetRotation = Quaternion.LookRotation(screenPos);
+			Quaternion TargetRotation = Quaternion.LookRotation(shipDirection);
 			Vector3 Rotation = Quaternion.Lerp(transform.rotation, TargetRotation, Time.deltaTime * lookspeed).eulerAngles;
 			transform.rotation = Quaternion.Euler(0f, Rotation.y, 0f);
 		}
